@@ -81,13 +81,9 @@ void GetParkingPointers()
         VehicleActivator.DeActiveVehicleByIndex(LevelVehicles[NumberofTaskCompleted]);
         ParkingPointers[NumberofTaskCompleted].SetActive(false);
         NumberofTaskCompleted++;
-        // The level ends when the completed count reaches NumberofTask. Otherwise the next task's
-        // vehicle and pointer are set up.
-        if (NumberofTask == NumberofTaskCompleted)
-        {
-            UManager.LevelComplete();
-        }
-        else
+        // The level ends when the completed count reaches NumberofTask, and UIManager.TaskCompleted
+        // then completes it. Otherwise the next task's vehicle and pointer are set up.
+        if (NumberofTask != NumberofTaskCompleted)
         {
             SetUpLevel();
         }

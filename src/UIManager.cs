@@ -5,6 +5,52 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 [System.Serializable]
+public class Dialog
+{
+	public GameObject Panel;
+}
+
+[System.Serializable]
+public class GamePlay
+{
+	public Button Pause;
+
+	public Text TimeText;
+
+	public GameObject Panel;
+}
+
+[System.Serializable]
+public class PauseGame
+{
+	public Button Resume;
+
+	public Button Home;
+
+	public Button Restart;
+
+	public Slider Music;
+
+	public Slider Sound;
+}
+
+[System.Serializable]
+public class Objective
+{
+	public Button Ok;
+
+	public Text ObjectiveText;
+}
+
+[System.Serializable]
+public class WatchVideo
+{
+	public Button CancelPanel;
+
+	public Button Watch;
+}
+
+[System.Serializable]
 public class LevelCompleteClass
 {
 	public Button Home;
