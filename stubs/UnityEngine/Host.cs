@@ -98,7 +98,8 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			time += Step * Time.timeScale;
-			for (var due = Behaviours().Where(b => b.live && !b.started).ToList(); due.Count > 0; due = Behaviours().Where(b => b.live && !b.started).ToList())
+			List<MonoBehaviour> due;
+			while ((due = Behaviours().Where(b => b.live && !b.started).ToList()).Count > 0)
 				foreach (var b in due.Where(b => b.live && !b.started))
 				{
 					b.started = true;
