@@ -56,7 +56,7 @@ void GetParkingPointers()
         {
             Arrow = Vehicle.GetComponent<EVP.GUIStandardInput>().Arrow;
             Debug.Log("aaaaaaaa = "+ParkingPointers[NumberofTaskCompleted].transform.localPosition);
-            ArrowTarget = ParkingPointers[NumberofTaskCompleted].transform.localPosition;
+            ArrowTarget = ParkingPointers[NumberofTaskCompleted].transform.position;
         }
         
         Vehicle.transform.position = StartingPositions[NumberofTaskCompleted].position;

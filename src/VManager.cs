@@ -9,6 +9,9 @@ public class VManager : MonoBehaviour
 {
 	private VehicleCameraController _camera;
 
+	// the camera mode set in the scene, restored for vehicles other than 9 and 10
+	private VehicleCameraController.Mode _cameraMode;
+
 	private VehicleStandardInput _input;
 
 	private VehicleAudio _audioVehicle;
@@ -46,6 +49,7 @@ public class VManager : MonoBehaviour
 		Invoke("ReEnableCam", .1f);
 		// SetCameraTarget relies on _camera being assigned here.
 		_camera = Camera.main.GetComponent<VehicleCameraController>();
+		_cameraMode = _camera.mode;
 		
 	}
 
@@ -117,6 +121,10 @@ public class VManager : MonoBehaviour
 		if (Index == 9 || Index == 10)
 		{
 			_camera.mode = VehicleCameraController.Mode.Fixed;
+		}
+		else
+		{
+			_camera.mode = _cameraMode;
 		}
 	}
 

@@ -43,6 +43,7 @@ public class GamePlayTests : Game
 	public void FinishedTaskSetsUpTheNextAndTheLastCompletesTheLevel()
 	{
 		Start("GamePlay", 1);
+		Get<Transform>("Level2/Pointers").localPosition = new Vector3(0, 0, 100);
 		Play("click Ok", "touch Slab1 Zone1");
 		Assert.True(Shown("Roof1"));
 		Assert.False(Shown("Zone1"));
@@ -52,6 +53,8 @@ public class GamePlayTests : Game
 		Assert.False(Shown("Pointer1"));
 		Assert.True(Shown("Vehicle2"));
 		Assert.True(Shown("Pointer2"));
+		var arrow = Get<Transform>("Vehicle2/Arrow");
+		Assert.True(((arrow.rotation * Vector3.forward) - (Get<Transform>("Pointer2").position - arrow.position).normalized).magnitude < 1e-4);
 		Assert.Equal("Load two bundles onto the truck", Get<Text>("ObjectiveText").text);
 		Play("click Ok", "touch Bundle1 Truck", "touch Bundle2 Truck");
 		Assert.True(Shown("LevelComplete"));
@@ -167,7 +170,7 @@ public class GamePlayTests : Game
 		Play("up N", "down E");
 		Assert.Equal(6, body.velocity.y, 3);
 		var arrow = Get<Transform>("Arrow");
-		var toPointer = (Get<Transform>("Pointer1").localPosition - arrow.position).normalized;
+		var toPointer = (Get<Transform>("Pointer1").position - arrow.position).normalized;
 		Assert.True(((arrow.rotation * Vector3.forward) - toPointer).magnitude < 1e-4);
 	}
 }
