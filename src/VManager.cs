@@ -41,11 +41,9 @@ public class VManager : MonoBehaviour
 
 	void OnEnable()
 	{
-		var _x = Camera.main.GetComponent<VehicleCameraController>();
-		
 		// Invoke runs on scaled time, so while timeScale is 0 the re-enable waits until play
 		// resumes.
-		_x.enabled = false;
+		Camera.main.GetComponent<VehicleCameraController>().enabled = false;
 		Invoke("ReEnableCam", .1f);
 		// SetCameraTarget relies on _camera being assigned here.
 		_camera = Camera.main.GetComponent<VehicleCameraController>();
@@ -115,7 +113,7 @@ public class VManager : MonoBehaviour
 		_camera.target = Vehicles[Index].transform;
 
 		// Child 0 of each vehicle anchors the fixed camera, so every vehicle needs one.
-		_camera.targetFixedPosition = Vehicles[Index].transform.GetChild(0).transform;
+		_camera.targetFixedPosition = Vehicles[Index].transform.GetChild(0);
 		
 		// set camera as fixed for trike, bike, quad  type vehicles
 		if (Index == 9 || Index == 10)
