@@ -226,7 +226,7 @@ public class UIManager : MonoBehaviour
 
         //Level Selection on Scene Load, Active Level Script is required
         ActiveLevel =
-			LMananger.gameObject.transform.GetChild(LMananger.ActivatedLevel).gameObject.GetComponent<LevelScript>();
+			LMananger.transform.GetChild(LMananger.ActivatedLevel).GetComponent<LevelScript>();
 
 		//Pauses the game on pause button click
 		GPlay.Pause.onClick.AddListener(PauseGame);
@@ -269,7 +269,7 @@ public class UIManager : MonoBehaviour
 		// levels done.
 		ActivatePanelByIndex(0);
 
-		LevelObjective.ObjectiveText.text = ActiveLevel.Objectives[ActiveLevel.NumberofTaskCompleted].ToString();
+		LevelObjective.ObjectiveText.text = ActiveLevel.Objectives[ActiveLevel.NumberofTaskCompleted];
 
 
         LComplete.Home.onClick.AddListener(ReloadMainMenuScene);
