@@ -355,7 +355,7 @@ public class UIManager : MonoBehaviour
 	{
         Debug.Log("1111111111111111111111");
 		Time.timeScale = 1;
-		DeavtivatePanels();
+		DeactivatePanels();
 
 		// Stops any leftover chain so that only one timer runs on ExtraTime.
 		StopAllCoroutines();
@@ -493,12 +493,12 @@ public class UIManager : MonoBehaviour
 	void ResumeGame()
 	{
 		Time.timeScale = 1;
-		DeavtivatePanels();
+		DeactivatePanels();
 	}
 
 	void OkObjective()
 	{
-		DeavtivatePanels();
+		DeactivatePanels();
 		Time.timeScale = 1;
 	}
 
@@ -527,7 +527,7 @@ public class UIManager : MonoBehaviour
 		Sounds();
 	}
 
-	void DeavtivatePanels()
+	void DeactivatePanels()
 	{
 		for (int i = 0; i < Panels.Length; i++)
 		{
