@@ -144,7 +144,7 @@ public class LevelSelectionScript : MonoBehaviour
         ButtonParents[_index].SetActive(true);
         // The best time is stored per level under keys such as Level3. PrintTime then replaces
         // this raw text.
-        LevelTime.text = PlayerPrefs.GetFloat("Level" + _index.ToString()).ToString();
+        LevelTime.text = PlayerPrefs.GetFloat("Level" + _index).ToString();
         PrintTime(LevelTime,PlayerPrefs.GetFloat("Level" + _index));
     }
 
