@@ -35,4 +35,12 @@ public abstract class Game
 	protected static T Get<T>(string path) where T : Component => Commands.Find<T>(path);
 
 	protected static bool Shown(string path) => Commands.Find<Transform>(path, false) != null;
+
+	/// <summary>Whether the object at path looks straight at the target's world position.</summary>
+	protected static bool Faces(string path, string target)
+	{
+		var from = Get<Transform>(path);
+		var toTarget = (Get<Transform>(target).position - from.position).normalized;
+		return ((from.rotation * Vector3.forward) - toTarget).magnitude < 1e-4;
+	}
 }

@@ -53,8 +53,7 @@ public class GamePlayTests : Game
 		Assert.False(Shown("Pointer1"));
 		Assert.True(Shown("Vehicle2"));
 		Assert.True(Shown("Pointer2"));
-		var arrow = Get<Transform>("Vehicle2/Arrow");
-		Assert.True(((arrow.rotation * Vector3.forward) - (Get<Transform>("Pointer2").position - arrow.position).normalized).magnitude < 1e-4);
+		Assert.True(Faces("Vehicle2/Arrow", "Pointer2"));
 		Assert.Equal("Load two bundles onto the truck", Get<Text>("ObjectiveText").text);
 		Play("click Ok", "touch Bundle1 Truck", "touch Bundle2 Truck");
 		Assert.True(Shown("LevelComplete"));
@@ -169,8 +168,6 @@ public class GamePlayTests : Game
 		Assert.InRange(body.velocity.z, 50f, 50.3f);
 		Play("up N", "down E");
 		Assert.Equal(6, body.velocity.y, 3);
-		var arrow = Get<Transform>("Arrow");
-		var toPointer = (Get<Transform>("Pointer1").position - arrow.position).normalized;
-		Assert.True(((arrow.rotation * Vector3.forward) - toPointer).magnitude < 1e-4);
+		Assert.True(Faces("Arrow", "Pointer1"));
 	}
 }
